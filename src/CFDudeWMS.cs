@@ -116,6 +116,7 @@ namespace EvleTro
 
 					this.ControlBox = true;
 					this.MinimizeBox=false;
+					this.ClientSize=new Size(240,268);
 					this.ForeColor=Color.Black;
 					// Takes the header bitmap's colour at (5,5), so areas cleared with BackColor
 					// blend into the header.
@@ -971,8 +972,8 @@ namespace EvleTro
 				catch{bSplashClosed=true;}
 			}
 			// Guards against re-entrant painting. OnMouseDown also ignores clicks while this is
-			// set.
-			if(!bBusy)
+			// set. A form left unset by the trial check draws nothing until TrialOver closes it.
+			if(!bBusy && MyControlArray != null)
 			{
 				bBusy = true;
 				if(m_bmpOffscreen == null)
@@ -1094,7 +1095,7 @@ namespace EvleTro
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			if (!bBusy)
+			if (!bBusy && MyControlArray != null)
 			{
 				MyControlArray.ClickButtonFromFormXY(e.X,e.Y);
 			}
