@@ -914,7 +914,7 @@ namespace EvleTro
 			MyControlArray[12].Greyed=true;
 			MyControlArray[13].Greyed=true;
 			MyControlArray[14].Greyed=true;
-
+			this.Refresh();
 		}
 
 		private void mnuNew_Click(object sender, System.EventArgs e)
