@@ -71,6 +71,7 @@ namespace VideoPoker.Tests
 			((MenuItem) Get(frMain, "mnuNew")).PerformClick();
 			Assert.Equal(100, Get(frMain, "iCredits"));
 			Assert.Equal(0, Get(frMain, "iBet"));
+			Assert.False((bool) Get(frMain, "bHeaderDirty"));
 
 			((MenuItem) Get(frMain, "mnuHigh")).PerformClick();
 			Assert.Single(OpenForms<frmHighScoreList>());
