@@ -40,12 +40,12 @@ namespace EvleTro
       clsCard c;
       System.Random r = new System.Random();
       
-      for(int i=1;i<100;i++)
+      for(int i=1;i<53;i++)
       {
         Thread.Sleep( int.Parse(r.Next(1,4).ToString()));
         
-        // Picks 1 to 52, so the index is valid only while the deck holds 52 cards.
-        int cardPosition = r.Next(1,53);
+        // Picks one of the 53-i cards not yet moved and sends it to the bottom.
+        int cardPosition = r.Next(1,54-i);
         c = (clsCard)List[cardPosition-1];
         List.RemoveAt(cardPosition-1);
         List.Add(c);

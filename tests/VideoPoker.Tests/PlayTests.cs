@@ -89,6 +89,28 @@ namespace VideoPoker.Tests
 			Assert.Equal(0, Get(frMain, "iRolls"));
 		}
 
+		[Fact]
+		public void AFreshDeckShuffledOnceDealsItsTopCardsOutOfTheBuiltOrder()
+		{
+			// A fair shuffle deals five cards in the built order once in 120 decks.
+			int iInOrder = 0;
+			for (int i = 0; i < 8; i++)
+			{
+				clsDeck myDeck = new clsDeck();
+				myDeck.Shuffle();
+				int iLast = -1;
+				bool bInOrder = true;
+				for (int j = 0; j < 5; j++)
+				{
+					int iTag = myDeck.DealCard().Tag;
+					bInOrder = bInOrder && iTag > iLast;
+					iLast = iTag;
+				}
+				iInOrder += bInOrder ? 1 : 0;
+			}
+			Assert.True(iInOrder <= 2, iInOrder + " of 8 decks dealt in the built order");
+		}
+
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
