@@ -192,6 +192,7 @@ namespace EvleTro
 			{
 				InputPanel1.Enabled=true;
 			}
+			base.OnGotFocus(e);
 		}
 		protected override void OnLostFocus(EventArgs e)
 		{
@@ -199,6 +200,7 @@ namespace EvleTro
 			{
 				InputPanel1.Enabled=false;
 			}
+			base.OnLostFocus(e);
 		}
 
 

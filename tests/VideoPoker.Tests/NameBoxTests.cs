@@ -26,5 +26,21 @@ namespace VideoPoker.Tests
 			txtName.PasteItem.PerformClick();
 			Assert.True(PumpUntil(() => txtName.Text == "ANNA", 5));
 		}
+
+		[Fact]
+		public void TheNameBoxRaisesItsFocusEvents()
+		{
+			frmHighScore frName = new frmHighScore(new MyData(), 120);
+			ClipBoardTextBox txtName = (ClipBoardTextBox) Get(frName, "txtName");
+			int iGot = 0, iLost = 0;
+			txtName.GotFocus += (sender, e) => iGot++;
+			txtName.LostFocus += (sender, e) => iLost++;
+
+			// The form focuses the name box when it is shown.
+			frName.Show();
+			Assert.True(PumpUntil(() => iGot == 1, 5));
+			((Control) Get(frName, "cmdSave")).Focus();
+			Assert.True(PumpUntil(() => iLost == 1, 5));
+		}
 	}
 }
