@@ -158,11 +158,11 @@ namespace EvleTro
 					// button at 210.
 					BigText(gxOff, Color.Yellow, obj[i]["Name"].ToString().Substring(0,iLen),16,30,35 + ((i+1) *24 ));
 					BigText(gxOff, Color.AntiqueWhite, obj[i]["Score"].ToString(),16,150,35 + ((i+1) *24) );  
-
-					// Store them for sort action
-					sName[i] =  obj[i]["Name"].ToString();
-					iScore[i] = int.Parse(obj[i]["Score"].ToString());
 				}
+
+				// Store them for sort action
+				sName[i] =  obj[i]["Name"].ToString();
+				iScore[i] = int.Parse(obj[i]["Score"].ToString());
 			}
 
 			// Write it back

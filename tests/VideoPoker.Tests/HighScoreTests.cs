@@ -48,6 +48,20 @@ namespace VideoPoker.Tests
 		}
 
 		[Fact]
+		public void ListKeepsTheScoreOfARowWithAnEmptyName()
+		{
+			MyData mdStore = new MyData();
+			mdStore.DTHighScore.Tables[0].Clear();
+			mdStore.AddItem("", 70);
+			mdStore.AddItem("ANNA", 50);
+
+			new frmHighScoreList(mdStore, 0).Show();
+			PumpUntil(() => false, 1);
+
+			Assert.Equal(new[] { ":70", "ANNA:50" }, Scores(mdStore));
+		}
+
+		[Fact]
 		public void ListNewGameStartsANewGameInTheMainWindow()
 		{
 			CFDudeWMS frMain = Open();
