@@ -943,11 +943,16 @@ namespace EvleTro
 		private void BigText(Graphics gxOff, Color color, string Text, int Size, int x, int y)
 		{
 			Font font = new Font("Verdana", Size, FontStyle.Bold);
-			gxOff.DrawString(Text, font, new SolidBrush(Color.Black), x-1,y-1);
-			gxOff.DrawString(Text, font, new SolidBrush(Color.Black), x+1,y+1);
-			gxOff.DrawString(Text, font, new SolidBrush(Color.Black), x-1,y+1);
-			gxOff.DrawString(Text, font, new SolidBrush(Color.Black), x+1,y-1);
-			gxOff.DrawString(Text, font, new SolidBrush(color), x,y);
+			SolidBrush brBlack = new SolidBrush(Color.Black);
+			SolidBrush brText = new SolidBrush(color);
+			gxOff.DrawString(Text, font, brBlack, x-1,y-1);
+			gxOff.DrawString(Text, font, brBlack, x+1,y+1);
+			gxOff.DrawString(Text, font, brBlack, x-1,y+1);
+			gxOff.DrawString(Text, font, brBlack, x+1,y-1);
+			gxOff.DrawString(Text, font, brText, x,y);
+			brBlack.Dispose();
+			brText.Dispose();
+			font.Dispose();
 		}
 
 		/// <summary>
@@ -1090,7 +1095,9 @@ namespace EvleTro
 		private Color BackgroundImageColor(Image image)
 		{
 			Bitmap bitmap = new Bitmap(image);
-			return bitmap.GetPixel(0, 0);
+			Color color = bitmap.GetPixel(0, 0);
+			bitmap.Dispose();
+			return color;
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)

@@ -38,6 +38,7 @@ namespace EvleTro
       }
 
       imgGraphics.DrawImage(imgSpriteSheet, 0,0, new Rectangle(0,0,imgSpriteSheet.Width, imgSpriteSheet.Height), GraphicsUnit.Pixel);
+      imgSpriteSheet.Dispose();
       imgGraphics.Dispose();
       return imgReturnImage;
     }

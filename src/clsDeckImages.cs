@@ -66,6 +66,7 @@ namespace EvleTro
           22,
           new Rectangle(0,0,imgNumber.Width, imgNumber.Height),
           GraphicsUnit.Pixel);
+        imgNumber.Dispose();
       }
 
       Pic.Dispose();

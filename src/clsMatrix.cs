@@ -61,6 +61,7 @@ namespace EvleTro
           0,//Picture's top left hand corner y coord
           new Rectangle(0,0,imgReturnNumber.Width, imgReturnNumber.Height),
           GraphicsUnit.Pixel);
+        imgReturnNumber.Dispose();
       }
 
       //Dispose of the handle of the new created bitmap (Important!)
@@ -115,6 +116,7 @@ namespace EvleTro
             0,//Picture's top left hand corner y coord
             new Rectangle(0,0,imgReturnNumber.Width, imgReturnNumber.Height),
             GraphicsUnit.Pixel);
+          imgReturnNumber.Dispose();
         }
       }
 

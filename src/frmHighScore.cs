@@ -168,11 +168,13 @@ namespace EvleTro
 			Rectangle rectTrim = new Rectangle(0,25,240,320);
 			// Covers everything from y=25 down with the background colour, leaving only the top
 			// strip of the header image.
-			gxOff.FillRectangle(new SolidBrush(this.BackColor), rectTrim);
+			SolidBrush brBack = new SolidBrush(this.BackColor);
+			gxOff.FillRectangle(brBack, rectTrim);
 
 			// Make a background behind the window bar
 			Rectangle rectWindow = new Rectangle(0,22,20,10);
-			gxOff.FillRectangle(new SolidBrush(this.BackColor), rectWindow);
+			gxOff.FillRectangle(brBack, rectWindow);
+			brBack.Dispose();
 
 
 			// Blit the backbuffer to the screen.

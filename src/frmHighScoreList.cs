@@ -50,14 +50,20 @@ namespace EvleTro
 		{
 			Font font = new Font("Verdana", Size, FontStyle.Bold);
 
+			SolidBrush brBlack = new SolidBrush(Color.Black);
+			SolidBrush brText = new SolidBrush(color);
+
 			// Draw text + outline
-			gxOff.DrawString(Text,font,new SolidBrush(Color.Black),x-1,y-1);
-			gxOff.DrawString(Text,font,new SolidBrush(Color.Black),x+1,y+1);
-			gxOff.DrawString(Text,font,new SolidBrush(Color.Black),x-1,y+1);
-			gxOff.DrawString(Text,font,new SolidBrush(Color.Black),x+1,y-1);
+			gxOff.DrawString(Text,font,brBlack,x-1,y-1);
+			gxOff.DrawString(Text,font,brBlack,x+1,y+1);
+			gxOff.DrawString(Text,font,brBlack,x-1,y+1);
+			gxOff.DrawString(Text,font,brBlack,x+1,y-1);
 
 			// This is the primary text
-			gxOff.DrawString(Text,font,new SolidBrush(color),x,y);
+			gxOff.DrawString(Text,font,brText,x,y);
+			brBlack.Dispose();
+			brText.Dispose();
+			font.Dispose();
 		}
 
 		protected override void OnPaintBackground(PaintEventArgs e)
@@ -86,15 +92,17 @@ namespace EvleTro
 
 			// Make a background behind the picture....
 			Rectangle rectTrim = new Rectangle(0,25,240,320);
-			gxOff.FillRectangle(new SolidBrush(this.BackColor), rectTrim);
+			SolidBrush brBack = new SolidBrush(this.BackColor);
+			gxOff.FillRectangle(brBack, rectTrim);
 
 			// Make a background behind the high scores
 			Rectangle rectScores = new Rectangle(25,20,100,320);
-			gxOff.FillRectangle(new SolidBrush(this.BackColor), rectScores);
+			gxOff.FillRectangle(brBack, rectScores);
 
 			// Make a background behind the window bar
 			Rectangle rectWindow = new Rectangle(0,22,20,10);
-			gxOff.FillRectangle(new SolidBrush(this.BackColor), rectWindow);
+			gxOff.FillRectangle(brBack, rectWindow);
+			brBack.Dispose();
 
 			// Drawn after the fills so the scores sit on top of them. This also rewrites the
 			// table, on every paint.
