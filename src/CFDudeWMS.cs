@@ -288,14 +288,13 @@ namespace EvleTro
 			{
 				if (iBet<=4)
 				{
-					int iAaa = 5 - iBet;
+					int iToAdd = 5 - iBet;
                     // Max bet is all or nothing. With bet 2 and 10 credits it becomes bet 5 and 7
                     // credits. With 2 credits and no bet nothing happens.
-                    if (iCredits - iAaa >= 0)
+                    if (iCredits - iToAdd >= 0)
 					{
 						if (iRolls==0)
 						{
-							int iToAdd=5-iBet;
 							iBet=iBet+iToAdd;
 							iCredits=iCredits-iToAdd;
 							MyControlArray[0].Greyed=false;
