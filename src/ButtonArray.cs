@@ -46,7 +46,7 @@ namespace EvleTro
 			_RefreshMain(this,e);
 		}
 
-		protected virtual void OnDataUpdated(EventArgs e, int iIndex) 
+		protected virtual void OnButtonClicked(EventArgs e, int iIndex) 
 		{
 			_ButtonClicked(this,e,iIndex);
 		}
@@ -196,7 +196,7 @@ namespace EvleTro
 							}
 						}
 						EventArgs e= new EventArgs();
-						OnDataUpdated(e,iButtonTag);
+						OnButtonClicked(e,iButtonTag);
 					}
 				}
 			} 
