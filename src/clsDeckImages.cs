@@ -32,10 +32,10 @@ namespace EvleTro
 
     public Image Image(int iIndex, int iValue)
     { //Use this function to retrieve a card image from those in the array
-      if (iIndex==6)
+      if (iIndex==CA_Numbers)
       { //We are requesting the number image
         // Returns the stored strip itself rather than a drawn copy.
-        return Images[6];
+        return Images[CA_Numbers];
       }
       else
       {
@@ -45,19 +45,19 @@ namespace EvleTro
 
     private Image GetCard(int iIndex, int iValue)
     { //Draws a number onto the generic back image (for all 4 suits) and returns the new image
-      Image imgBanana = Images[iIndex];
+      Image imgBlank = Images[iIndex];
       Image imgNumber;
-      Image imgTemp = new Bitmap(imgBanana.Width, imgBanana.Height);
+      Image imgTemp = new Bitmap(imgBlank.Width, imgBlank.Height);
       Graphics Pic = Graphics.FromImage(imgTemp);
 
-      Pic.DrawImage(imgBanana,
+      Pic.DrawImage(imgBlank,
         0,
         0,
-        new Rectangle(0,0,imgBanana.Width, imgBanana.Height),
+        new Rectangle(0,0,imgBlank.Width, imgBlank.Height),
         GraphicsUnit.Pixel);
 
-      // Index 0 is not 5 either, so the plain face also gets a number drawn.
-      if (iIndex!=5) //If it's not the upside down card (eg. it's one of the 4 suits) draw the suit Letter and number onto it
+      // Index 0 is not CA_CardBack either, so the plain face also gets a number drawn.
+      if (iIndex!=CA_CardBack) //If it's not the upside down card (eg. it's one of the 4 suits) draw the suit Letter and number onto it
       {
         imgNumber = GetNofromImage(iValue, iIndex, false);
 
@@ -170,7 +170,7 @@ namespace EvleTro
         }
       }
 
-      return GetBMPSect(Images[6], new Rectangle(iLeftPosition,iTopPosition, iWidth, iHeight));
+      return GetBMPSect(Images[CA_Numbers], new Rectangle(iLeftPosition,iTopPosition, iWidth, iHeight));
     }
 
     private Image GetBMPSect(Image srcBitmap, Rectangle section)
