@@ -68,7 +68,7 @@ namespace EvleTro
 				Type type = obj.GetType(); 
 				if (type == typeof(byte[])) 
 				{
-					returnArray = (byte[])obj; 
+					returnArray = obj; 
 				}
 			}
 

@@ -42,7 +42,7 @@ namespace EvleTro
       
       for(int i=1;i<53;i++)
       {
-        Thread.Sleep( int.Parse(r.Next(1,4).ToString()));
+        Thread.Sleep(r.Next(1,4));
         
         // Picks one of the 53-i cards not yet moved and sends it to the bottom.
         int cardPosition = r.Next(1,54-i);

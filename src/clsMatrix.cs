@@ -92,9 +92,9 @@ namespace EvleTro
       Pic.FillRectangle(new SolidBrush(Color.Black), rctMatte);
 
       //====Number
-      for(int i=0;i<sText.ToString().Length;i++)
+      for(int i=0;i<sText.Length;i++)
       {
-        char cTemp = System.Convert.ToChar(sText.ToString().Substring(i,1));
+        char cTemp = System.Convert.ToChar(sText.Substring(i,1));
         iNo = cTemp;
         
         if (iNo==32)
