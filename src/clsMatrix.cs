@@ -29,8 +29,8 @@ namespace EvleTro
       int iBlanks=0;
 
       //Make a new bitmap that is the required size
-      Image imgA = new Bitmap(13*iMatrixLength,19);
-      Graphics Pic = Graphics.FromImage(imgA);
+      Image imgMatrix = new Bitmap(13*iMatrixLength,19);
+      Graphics Pic = Graphics.FromImage(imgMatrix);
 
       //Work out how many leading zeroes in number
       iBlanks = iMatrixLength - iNumber.ToString().Length;
@@ -68,7 +68,7 @@ namespace EvleTro
       Pic.Dispose();
 
       //Return the completed teletext bitmap matrix
-      return imgA;
+      return imgMatrix;
     }
 
     /// <summary>
@@ -82,8 +82,8 @@ namespace EvleTro
       int iBlanks=0;
 
       //Make a new bitmap that is the required size
-      Image imgA = new Bitmap(13*iMatrixLength,18); 
-      Graphics Pic = Graphics.FromImage(imgA);
+      Image imgMatrix = new Bitmap(13*iMatrixLength,18); 
+      Graphics Pic = Graphics.FromImage(imgMatrix);
 
       //Work out how many trailing blanks follow the text
       iBlanks = iMatrixLength - sText.Length;
@@ -134,7 +134,7 @@ namespace EvleTro
       Pic.Dispose();
 
       //Return the completed teletext bitmap matrix
-      return imgA;
+      return imgMatrix;
     }
 
     private Image GetBMPSect(Image srcBitmap, Rectangle section)
