@@ -20,7 +20,7 @@ namespace EvleTro
     /// </summary>
     public Image GetButtonImage(GameImageButton aButton)
     {
-      Image imgSpriteSheet;
+      Image imgSection;
       Image imgReturnImage=new Bitmap(aButton.Width, aButton.Height);
       Graphics imgGraphics = Graphics.FromImage(imgReturnImage);
 
@@ -30,15 +30,15 @@ namespace EvleTro
 
       if (aButton.Greyed)
       {
-        imgSpriteSheet = GetBMPSect(imgBackDim, new Rectangle(aButton.Left, aButton.Top, aButton.Width, aButton.Height));
+        imgSection = GetBMPSect(imgBackDim, new Rectangle(aButton.Left, aButton.Top, aButton.Width, aButton.Height));
       }
       else
       {
-        imgSpriteSheet = GetBMPSect(imgBackNormal, new Rectangle(aButton.Left, aButton.Top, aButton.Width, aButton.Height));
+        imgSection = GetBMPSect(imgBackNormal, new Rectangle(aButton.Left, aButton.Top, aButton.Width, aButton.Height));
       }
 
-      imgGraphics.DrawImage(imgSpriteSheet, 0,0, new Rectangle(0,0,imgSpriteSheet.Width, imgSpriteSheet.Height), GraphicsUnit.Pixel);
-      imgSpriteSheet.Dispose();
+      imgGraphics.DrawImage(imgSection, 0,0, new Rectangle(0,0,imgSection.Width, imgSection.Height), GraphicsUnit.Pixel);
+      imgSection.Dispose();
       imgGraphics.Dispose();
       return imgReturnImage;
     }
