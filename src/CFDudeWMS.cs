@@ -508,17 +508,17 @@ namespace EvleTro
 			{
 				switch (MyControlArray[i].Tag3)
 				{
-					case 1:
+					case clsDeckImages.SU_Clubs:
+					iKl++;
+					break;
+					case clsDeckImages.SU_Hearts:
 					iHa++;
 					break;
-					case 2:
-					iRu++;
-					break;
-					case 3:
+					case clsDeckImages.SU_Spades:
 					iSp++;
 					break;
-					case 4:
-					iKl++;
+					case clsDeckImages.SU_Diamonds:
+					iRu++;
 					break;		
 				}
 			}
