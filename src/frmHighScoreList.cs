@@ -126,19 +126,19 @@ namespace EvleTro
 		/// </summary>
 		private void LoadScores (Graphics gxOff) 
 		{
-			DataView obj;
+			DataView dvScores;
 
 			int iRows = 6; 
 
-			obj = mdStore.DTHighScore.Tables[0].DefaultView;
+			dvScores = mdStore.DTHighScore.Tables[0].DefaultView;
 			
 			// Sort high to low
-			obj.Sort = "Score DESC";
+			dvScores.Sort = "Score DESC";
 
 			// What tow to use...if applicable
-			if (obj.Count < iRows) 
+			if (dvScores.Count < iRows) 
 			{
-				iRows = obj.Count;
+				iRows = dvScores.Count;
 			}
 
 
@@ -154,23 +154,23 @@ namespace EvleTro
 			for (int i=0; i < iRows; i++) 
 			{
 				// Names are cut to 8 characters for display only; the full name is copied back.
-				int iLen = obj[i]["Name"].ToString().Length;
+				int iLen = dvScores[i]["Name"].ToString().Length;
 				if (iLen > 8) 
 				{
 					iLen =8;
 				}
 
-				if (obj[i]["Name"].ToString() != "") 
+				if (dvScores[i]["Name"].ToString() != "") 
 				{
 					// Row i is drawn at y = 35 + (i+1)*24: row 0 at 59 and row 5 at 179, above the
 					// button at 210.
-					BigText(gxOff, Color.Yellow, obj[i]["Name"].ToString().Substring(0,iLen),16,30,35 + ((i+1) *24 ));
-					BigText(gxOff, Color.AntiqueWhite, obj[i]["Score"].ToString(),16,150,35 + ((i+1) *24) );  
+					BigText(gxOff, Color.Yellow, dvScores[i]["Name"].ToString().Substring(0,iLen),16,30,35 + ((i+1) *24 ));
+					BigText(gxOff, Color.AntiqueWhite, dvScores[i]["Score"].ToString(),16,150,35 + ((i+1) *24) );  
 				}
 
 				// Store them for sort action
-				sName[i] =  obj[i]["Name"].ToString();
-				iScore[i] = int.Parse(obj[i]["Score"].ToString());
+				sName[i] =  dvScores[i]["Name"].ToString();
+				iScore[i] = int.Parse(dvScores[i]["Score"].ToString());
 			}
 
 			// Write it back
